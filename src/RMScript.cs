@@ -366,9 +366,9 @@ public partial class RMScript : RandomMap {
         SetStatusText("", 0.80f);
 
         int huntableArea1STypeCount = RandInt(6, 8);
-        // The loop starts at 1, so it places 6 * cNumberPlayers - 1 hunting areas; one player
-        // gives 5. Each area has the same herd size, picked once at random between 6 and 8.
-        for (int i = 1; i < 6 * cNumberPlayers; i++) {
+        // This places 6 * cNumberPlayers hunting areas; one player gives 6. Each area has the same
+        // herd size, picked once at random between 6 and 8.
+        for (int i = 0; i < 6 * cNumberPlayers; i++) {
             GenericHuntingArea targetArea = new GenericHuntingArea(region, huntableType, huntableArea1STypeCount);
 
             targetArea.MainArea.AddConstraint(questTargetConstraint);
@@ -415,9 +415,8 @@ public partial class RMScript : RandomMap {
         dangerousOD.AddConstraint(dangerousVsDangerous);
         dangerousOD.AddConstraint(dangerousVsForest);
         dangerousOD.AddConstraint(questTargetConstraint);
-        // Starting at 1 makes this place 3 * multiplier - 1 single groups: Small 2, Standard 5,
-        // Large 11.
-        for (int i = 1; i < (3 * m_MapSizeMultiplier); i++) {
+        // This places 3 * multiplier single groups: Small 3, Standard 6, Large 12.
+        for (int i = 0; i < (3 * m_MapSizeMultiplier); i++) {
             dangerousOD.PlaceAtLoc(0, 0.5f, 0.5f, 1);
         }
 

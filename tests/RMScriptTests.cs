@@ -34,7 +34,9 @@ public class RMScriptTests {
         Assert.Equal(6 * players, Count(map, "area forest"));
         Assert.Equal(1, Count(map, $"objects GoldMine placed {7 * players} times"));
         Assert.Equal(1, Count(map, $"objects StoneMine placed {5 * players} times"));
+        Assert.Equal(6 * players, Count(map, "area hunting area built: "));
         Assert.Equal(1, Count(map, $"objects predator placed {3 * multiplier} times"));
+        Assert.Equal(3 * multiplier, Count(map, "objects dangerous placed 1 times"));
         Assert.Equal(1, Count(map, $"objects BerryBush placed {3 * multiplier} times"));
         Assert.Equal(1, Count(map, $"objects shoreFish placed {4 * multiplier} times"));
         Assert.Equal(1, Count(map, "objects fish placed 8 times"));
