@@ -423,22 +423,22 @@ public partial class RMScript : RandomMap {
 
         SetStatusText("", 0.89f);
 
-        int berryBrushCount = -1;
+        int berryBushCount = -1;
         // Place berry bushes
-        ObjectDef berryBrushOD = new ObjectDef("BerryBush");
+        ObjectDef berryBushOD = new ObjectDef("BerryBush");
         // The count is a number of four-bush clusters: Small 3, Standard 6, Large 12. Each cluster
         // is kept 60 from players.
-        berryBrushCount = 3 * m_MapSizeMultiplier;
-        berryBrushOD.AddItem("BerryBush", 4, 3.0f);
-        berryBrushOD.SetMinDistance(0.0f);
-        berryBrushOD.SetMaxDistance(XFractionToMeters(0.5f));
-        berryBrushOD.AddConstraint(avoidAll);
-        berryBrushOD.AddConstraint(avoidWaterShort);
-        berryBrushOD.AddConstraint(berryConstraint);
-        berryBrushOD.AddConstraint(forestVsBerryConstraint);
-        berryBrushOD.AddConstraint(farFromPlayerLong);
-        berryBrushOD.AddConstraint(questTargetConstraint);
-        berryBrushOD.PlaceAtLoc(0, 0.5f, 0.5f, berryBrushCount);
+        berryBushCount = 3 * m_MapSizeMultiplier;
+        berryBushOD.AddItem("BerryBush", 4, 3.0f);
+        berryBushOD.SetMinDistance(0.0f);
+        berryBushOD.SetMaxDistance(XFractionToMeters(0.5f));
+        berryBushOD.AddConstraint(avoidAll);
+        berryBushOD.AddConstraint(avoidWaterShort);
+        berryBushOD.AddConstraint(berryConstraint);
+        berryBushOD.AddConstraint(forestVsBerryConstraint);
+        berryBushOD.AddConstraint(farFromPlayerLong);
+        berryBushOD.AddConstraint(questTargetConstraint);
+        berryBushOD.PlaceAtLoc(0, 0.5f, 0.5f, berryBushCount);
 
 
         SetStatusText("", 0.92f);
