@@ -365,11 +365,11 @@ public partial class RMScript : RandomMap {
 
         SetStatusText("", 0.80f);
 
-        int huntableArea1STypeCount = RandInt(6, 8);
+        int huntableTypeCount = RandInt(6, 8);
         // This places 6 * cNumberPlayers hunting areas; one player gives 6. Each area has the same
         // herd size, picked once at random between 6 and 8.
         for (int i = 0; i < 6 * cNumberPlayers; i++) {
-            GenericHuntingArea targetArea = new GenericHuntingArea(region, huntableType, huntableArea1STypeCount);
+            GenericHuntingArea targetArea = new GenericHuntingArea(region, huntableType, huntableTypeCount);
 
             targetArea.MainArea.AddConstraint(questTargetConstraint);
             targetArea.MainArea.AddConstraint(avoidWaterShort);
